@@ -27,6 +27,7 @@ public class SpikeBombScript : MonoBehaviour
             {
                 transform.position = new Vector3(transform.position.x, transform.position.y + jumpHeight, transform.position.z);
                 currentDelay = activeDelay;
+                mode = 1;
             } else if (mode == 1)
             {
                 Destroy(gameObject);

@@ -254,4 +254,19 @@ public class GameTests
         User.Do("run 80");
         Assert.False(sliding.gameObject.activeInHierarchy || rising.gameObject.activeInHierarchy);
     }
+
+    [Fact]
+    public void SpikeBombRisesAfterItsStartDelayAndGoesAfterItsActiveDelay()
+    {
+        User.Play(User.NoCrushing);
+        User.Do("run 145");
+        Assert.Equal(-1, User.Find("SpikeBomb").transform.position.y);
+        User.Do("run 15");
+        var bomb = User.Find("SpikeBomb");
+        Assert.Equal(0.5f, bomb.transform.position.y);
+        User.Do("run 140");
+        Assert.True(bomb.activeInHierarchy);
+        User.Do("run 10");
+        Assert.False(bomb.activeInHierarchy);
+    }
 }
