@@ -58,18 +58,18 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
-    // Setting value calls the listeners only when it changes, as Unity does.
-    public class Slider : Behaviour
+    // A control whose listeners run only when its value changes, as Unity's do.
+    public class ValueControl<T> : Behaviour
     {
-        float current;
-        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+        T current;
+        public UnityEvent<T> onValueChanged = new UnityEvent<T>();
 
-        public float value
+        protected T Value
         {
             get => current;
             set
             {
-                if (current == value)
+                if (EqualityComparer<T>.Default.Equals(current, value))
                     return;
                 current = value;
                 onValueChanged.Invoke(value);
@@ -77,22 +77,14 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Toggle : Behaviour
+    public class Slider : ValueControl<float>
     {
-        bool current;
-        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+        public float value { get => Value; set => Value = value; }
+    }
 
-        public bool isOn
-        {
-            get => current;
-            set
-            {
-                if (current == value)
-                    return;
-                current = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+    public class Toggle : ValueControl<bool>
+    {
+        public bool isOn { get => Value; set => Value = value; }
     }
 }
 
