@@ -23,6 +23,9 @@ public class PlayerSensorScript : MonoBehaviour
     void LateUpdate(){
         transform.rotation = iniRot;
         transform.position = transform.parent.position + iniPos;
+        // A destroyed object sends no exit, so it is dropped here.
+        currentCollisions.RemoveAll(col => col == null);
+        hit = currentCollisions.Count > 0;
     }
 
     private void OnTriggerEnter(Collider col){

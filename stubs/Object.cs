@@ -18,6 +18,13 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Engine.pendingDestroy.Add(obj);
 
         public static void DontDestroyOnLoad(Object obj) => ((GameObject)obj).kept = true;
+
+        // As in Unity, a destroyed GameObject compares equal to null.
+        public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || Gone(a) && Gone(b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        static bool Gone(Object obj) => obj is null || obj is GameObject { gone: true };
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public class GameObject : Object

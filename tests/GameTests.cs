@@ -145,6 +145,16 @@ public class GameTests
     }
 
     [Fact]
+    public void SensorLetsGoOfAWallRemovedOverIt()
+    {
+        User.Play(User.NoCrushing.Concat(new[] { "click Custom", "click Obstacles", "set ObstacleWidth 4", "set SpawnDelay 5", "click Back" }).ToArray());
+        UnityEngine.Random.InitState(1);
+        User.Do("axis Vertical 1", "run 500");
+        Assert.Null(User.Find("HoleObstacle(Clone)"));
+        Assert.False(User.Find("SensorPosZ").GetComponent<PlayerSensorScript>().hit);
+    }
+
+    [Fact]
     public void WithCollisionsOffHoleWallsPassThrough()
     {
         User.Play(User.NoCrushing);
