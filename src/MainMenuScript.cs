@@ -221,7 +221,7 @@ public class MainMenuScript : MonoBehaviour
 	/// </summary>
 	private void updateUI(){
 		//Player Settings
-		sliderMaxNumJumps.GetComponent<Slider>().value =  (float) SettingsScript.Instance.maxNumJumps;
+		sliderMaxNumJumps.GetComponent<Slider>().value = SettingsScript.Instance.maxNumJumps;
 		toggleCollisions.GetComponent<Toggle>().isOn = SettingsScript.Instance.collisionsToggle;
 
 		//Ground Settings

@@ -22,7 +22,7 @@ public class holeObstacleScript : MonoBehaviour
         float y_height = 0.9f;
 
         startPoint = Random.Range(1, (int)Mathf.Floor(worldSize - 1 - Mathf.Ceil(holeSize)));
-        startCube.transform.localScale = new Vector3((float) startPoint, 2, thickness);
+        startCube.transform.localScale = new Vector3(startPoint, 2, thickness);
         startCube.transform.position = new Vector3((worldSize/2) - (startPoint/2f), 0, 0);
 
         endCube.transform.localScale = new Vector3(worldSize - startPoint - holeSize, 2, thickness);
