@@ -126,13 +126,13 @@ public class JumpProgressScript : MonoBehaviour
                 progressBars[player.GetComponent<PlayerController>().currNumJumps*4+3].transform.localScale = new Vector3(0, 0, 0);
             }
             else{
-                float maxLength2 = SettingsScript.Instance.worldSize*sizeRatio;
+                float maxLength = SettingsScript.Instance.worldSize*sizeRatio;
                 // The partial bar fills the first empty slot, index currNumJumps, scaled by the
                 // elapsed fraction; with a full length of 12 and 0.75 elapsed it is 9 long.
-                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+0].transform.localScale = new Vector3(maxLength2*(tempscale), thickness, boardWidth);
-                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+1].transform.localScale = new Vector3(maxLength2*(tempscale), thickness, boardWidth);
-                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+2].transform.localScale = new Vector3(boardWidth, thickness, maxLength2*(tempscale));
-                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+3].transform.localScale = new Vector3(boardWidth, thickness, maxLength2*(tempscale));
+                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+0].transform.localScale = new Vector3(maxLength*(tempscale), thickness, boardWidth);
+                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+1].transform.localScale = new Vector3(maxLength*(tempscale), thickness, boardWidth);
+                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+2].transform.localScale = new Vector3(boardWidth, thickness, maxLength*(tempscale));
+                progressBars[player.GetComponent<PlayerController>().currNumJumps*4+3].transform.localScale = new Vector3(boardWidth, thickness, maxLength*(tempscale));
                 //change material to incompletejump
                 progressBars[player.GetComponent<PlayerController>().currNumJumps*4+0].GetComponent<MeshRenderer>().material = incompleteProgressMaterial;
                 progressBars[player.GetComponent<PlayerController>().currNumJumps*4+1].GetComponent<MeshRenderer>().material = incompleteProgressMaterial;
